@@ -440,6 +440,7 @@ public class GameManager : MonoBehaviour {
 
 	public void No()
 	{Time.timeScale = 1;
+		AudioListener.pause = false;
 		QuitGamePanel.PlayReverse();
 		QuitTopPanel.PlayReverse();
 		QuitBottomPanel.PlayReverse();
