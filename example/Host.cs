@@ -81,7 +81,7 @@ public class Host
 				case "click": Click(arg); break;
 				case "speed": Find<RCC_CarControllerV3>().speed = float.Parse(arg); break;
 				case "enter": inBay = true; break;
-				case "leave": inBay = false; Send(Find<GameManager>().gameObject, "OnTriggerExit", Find<RCC_CarControllerV3>().GetComponent<Collider>()); break;
+				case "leave": inBay = false; Trigger("OnTriggerExit"); break;
 				case "slider": Find<GameManager>().visibilitySlider.value = float.Parse(arg); break;
 				case "ready": Ready(arg); break;
 				case "over": GameManager._isOver = true; break;
@@ -159,9 +159,12 @@ public class Host
 		target.GetType().GetMethod(message, Any)?.Invoke(target, args);
 	}
 
+	/// <summary>Sends a trigger message from the player's car to the parking bay.</summary>
+	void Trigger(string message) { Send(Find<GameManager>().gameObject, message, Find<RCC_CarControllerV3>().GetComponent<Collider>()); }
+
 	void Frame()
 	{
-		if (inBay) Send(Find<GameManager>().gameObject, "OnTriggerStay", Find<RCC_CarControllerV3>().GetComponent<Collider>());
+		if (inBay) Trigger("OnTriggerStay");
 		foreach (var script in Scripts().Where(s => s.enabled)) Send(script, "Update");
 		Input.pressed = KeyCode.None;
 		Settle();
