@@ -349,8 +349,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Parking starts at a speed of 2 or less, but it stops only when the car leaves at a speed
-	/// above 3. Rolling out of the trigger between those two speeds keeps _isParking true.
+	/// Parking starts at a speed of 2 or less, and it stops when the car leaves the bay at any speed.
 	/// </summary>
 	void OnTriggerStay(Collider Car)
 	{if(Car.tag == "Player")
@@ -361,9 +360,8 @@ public class GameManager : MonoBehaviour {
 
 	void OnTriggerExit(Collider Car)
 	{if(Car.tag == "Player")
-	{if(PlayerCar.GetComponent<RCC_CarControllerV3>().speed > 3)
 		{_isParking = false;
-		}}
+		}
 	}
 	
 	/// <summary>

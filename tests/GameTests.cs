@@ -198,14 +198,12 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ParkingStartsAtTwoOrLessAndStopsOnlyAboveThree()
+	public void ParkingStartsAtTwoOrLessAndStopsWhenTheCarLeavesSlowly()
 	{
 		Do("load 2", "speed 2.5", "enter", "frames 1");
 		Assert.False(Game._isParking);
-		Do("speed 2", "frames 10", "speed 2.5", "leave", "frames 1");
-		Assert.True(Game._isParking);
-		Do("speed 4", "leave", "frames 20");
-		Assert.False(Game._isParking);
+		Do("speed 2", "frames 10", "speed 2.5", "leave", "frames 60");
+		Assert.False(Game._isParking || GameManager._isMission);
 		Assert.Equal(0, Game.ParkingTimer);
 	}
 
